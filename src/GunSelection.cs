@@ -99,6 +99,7 @@ public class GunSelection : MonoBehaviour {
         M1911Panel.SetActive(true);
         ShootGunPanel.SetActive(false);
         M4GunPanel.SetActive(false);			
+        GrenadePanel.SetActive(false);
         SniperPanel.SetActive(false);			
         Ak47Panel.SetActive(false);				
         M5Panel.SetActive(false);
