@@ -413,9 +413,10 @@ public class GunSelection : MonoBehaviour {
             ShootGunBuyButton.SetActive(false);
 
             // "shootGun" is both the weapon-number key written above and the unlock flag, so this
-            // write leaves it at 1.
+            // write leaves it at 1. It is saved at once, as the balance was.
             ShootGunPrefrence = 1;
             PlayerPrefs.SetInt("shootGun", ShootGunPrefrence);
+            PlayerPrefs.Save();
             shotPurchase.SetActive(true);
         }
     }
@@ -453,6 +454,7 @@ public class GunSelection : MonoBehaviour {
 
             M4GunPrefrence = 1;
             PlayerPrefs.SetInt("m4GunPrefs", M4GunPrefrence);
+            PlayerPrefs.Save();
 
             m4Purchase.SetActive(true);
         }
@@ -489,6 +491,7 @@ public class GunSelection : MonoBehaviour {
 
             GrenadePrefrence = 1;
             PlayerPrefs.SetInt("grenadePrfs", GrenadePrefrence);
+            PlayerPrefs.Save();
 
             grenadePurchase.SetActive(true);
         }
@@ -524,6 +527,7 @@ public class GunSelection : MonoBehaviour {
 
             SniperPrefrence = 1;
             PlayerPrefs.SetInt("sniperPrefs", SniperPrefrence);
+            PlayerPrefs.Save();
 
             sniperPurchase.SetActive(true);
         }
@@ -560,6 +564,7 @@ public class GunSelection : MonoBehaviour {
 
             AK47Prefrence = 1;
             PlayerPrefs.SetInt("ak47Gun", AK47Prefrence);
+            PlayerPrefs.Save();
 
             ak47Purchase.SetActive(true);
         }
@@ -595,6 +600,7 @@ public class GunSelection : MonoBehaviour {
 
             M5Prefrence = 1;
             PlayerPrefs.SetInt("m5GunPrefs", M5Prefrence);
+            PlayerPrefs.Save();
 
             m5Purchase.SetActive(true);
         }

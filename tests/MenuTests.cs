@@ -205,8 +205,13 @@ public class WeaponShopTests : MenuTest
         Assert.Equal(0, PlayerPrefs.GetInt("Money"));
         Assert.Equal(1, PlayerPrefs.GetInt(flag));
         Assert.Equal(0, GameController.Cash);
-        Assert.Contains("Money=0", File.ReadAllLines("PlayerPrefs.txt"));
-        Assert.Contains(numberKey + "=" + number, File.ReadAllLines("PlayerPrefs.txt"));
+        // Saved at once, so a game closed by the system before it quits keeps the purchase. The
+        // shotgun's flag shares its key with the weapon number and overwrites it.
+        string[] saved = File.ReadAllLines("PlayerPrefs.txt");
+        Assert.Contains("Money=0", saved);
+        Assert.Contains(flag + "=1", saved);
+        if (numberKey != flag)
+            Assert.Contains(numberKey + "=" + number, saved);
         Assert.Equal("0", engine.Texts["totalCash"].text);
         Assert.True(Owned(engine, weapon));
         Assert.True(Active(engine, purchase));
